@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Base for ending sequences. It hides the ads banner and icon on Start and supplies fades, the
+/// Base for ending sequences. It hides the ads banner and icon on Awake, which the endings inherit, and supplies fades, the
 /// button press effect, a shake and the close and reset actions that subclasses call by name.
 /// </summary>
 public class StoryED : MonoBehaviour {
@@ -26,9 +26,6 @@ public class StoryED : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		getObj();
-	}
-	
-	void Start () {
 		AdsManager.instance.ctrlShowBanner(1, false);							// ED終了系に遷移するとBannerいらんちん
 		AdsManager.instance.ctrlShowIcon(1, false);
 	}
