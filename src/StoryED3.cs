@@ -92,11 +92,7 @@ public class StoryED3 : StoryED {
 			break;
 		case 9:
 			StartCoroutine("scFade");
-
-			// Local variable: it hides the field of the same name, which stays unset.
-			IEnumerator n_Coroutine;
-			n_Coroutine = waitForUpDownSE("DOWN", goStoryED3BGM);
-			StartCoroutine(n_Coroutine);
+			StartCoroutine(waitForUpDownSE("DOWN", goStoryED3BGM));
 			break;
 		default :
 			break;
